@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Rotate : MonoBehaviour {
+
+	private Vector3 angle;
+	// Use this for initialization
+	void Start () {
+		angle = transform.eulerAngles;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Spins 100 degrees per second about Y; at 0.02 s per frame that adds 2 degrees.
+		angle.y += Time.deltaTime * 100;
+		transform.eulerAngles = angle;
+	}
+}
