@@ -105,27 +105,15 @@ public class GameTests
 		Assert.True(Active("Instruction" + next));
 	}
 
-	[Fact]
-	public void BikeHealthFailsOnlyWhenTheClampReaches0()
+	[Theory, InlineData("send GameController _BikeHealth", 34, "Health Down"), InlineData("wait 1", 167, "Time Up")]
+	public void HealthAndTimeBarsFailTheLevelOnlyWhenTheClampReaches0(string command, int times, string reason)
 	{
 		Start(1);
-		Do("wait 0.1;" + string.Concat(Enumerable.Repeat("send GameController _BikeHealth;", 33)));
+		Do("wait 0.1;" + string.Join(";", Enumerable.Repeat(command, times - 1)));
 		Assert.False(Active("Fail"));
-		Do("send GameController _BikeHealth");
+		Do(command);
 		Assert.True(Active("Fail"));
-		Assert.Equal("Health Down", Get<Text>("FailLine2").text);
-		Assert.Equal(0, Time.timeScale);
-	}
-
-	[Fact]
-	public void TimeUpFailsWhenTheTimeBarEmpties()
-	{
-		Start(1);
-		Do("wait 166");
-		Assert.False(Active("Fail"));
-		Do("wait 1");
-		Assert.True(Active("Fail"));
-		Assert.Equal("Time Up", Get<Text>("FailLine2").text);
+		Assert.Equal(reason, Get<Text>("FailLine2").text);
 		Assert.Equal(0, Time.timeScale);
 	}
 
