@@ -53,6 +53,11 @@ public class AdmobRewardedIntertstitial:Singleton<AdmobRewardedIntertstitial>  {
 
 		print ("[AdmobBanner]-> InstentiateBanner ()--ID:" + ADMOB_ID);
 
+		this._RewardBasedVideoAd.OnAdLoaded -= HandleAdLoaded;
+		this._RewardBasedVideoAd.OnAdFailedToLoad -= HandleAdFailedToLoad;
+		this._RewardBasedVideoAd.OnAdOpening -= HandleAdOpened;
+		this._RewardBasedVideoAd.OnAdClosed -= HandleAdClosed;
+		this._RewardBasedVideoAd.OnAdLeavingApplication -= HandleAdLeftApplication;
 		this._RewardBasedVideoAd.OnAdLoaded += HandleAdLoaded;
 		this._RewardBasedVideoAd.OnAdFailedToLoad += HandleAdFailedToLoad;
 		this._RewardBasedVideoAd.OnAdOpening += HandleAdOpened;
@@ -66,7 +71,7 @@ public class AdmobRewardedIntertstitial:Singleton<AdmobRewardedIntertstitial>  {
 	{
 		print("[AdmobRewardedIntertstitial]->HandleAdLoaded event received.");
 
-		// Set only here; show() and Load() both check this flag.
+		// Set here, cleared once the video is shown; show() and Load() both check this flag.
 		isAdAvailable = true ;
 	}
 
@@ -100,6 +105,7 @@ public class AdmobRewardedIntertstitial:Singleton<AdmobRewardedIntertstitial>  {
 		if (isAdAvailable) {
 		
 			this._RewardBasedVideoAd.Show ();
+			isAdAvailable = false ;
 
 			// Requests the next video right after showing, so another can be loading.
 			this.requestVideoInterstitial ();

@@ -16,7 +16,7 @@ public class GameController : MonoBehaviour
 	void Start()
 	{
 		Time.timeScale=1;
-		// The time bar drains by this much every frame. From full, that is 10,000 frames, about
+		// The time bar drains by this much every frame of play. From full, that is 10,000 frames, about
 		// 167 seconds at 60 fps.
 		timeleft=0.0001f;
 		// LevelNo is 1-based and must be at least 1. Canvas child 17 holds one instruction panel
@@ -27,7 +27,9 @@ public class GameController : MonoBehaviour
 	}
 	void Update () 
 	{
-		TimeUp();
+		// The time bar stands still while the game is frozen or the instructions show.
+		if(Time.timeScale!=0 && !_canvas.transform.GetChild(17).transform.GetChild(LevelNo-1).gameObject.activeSelf)
+			TimeUp();
 	}
     public void Level_slection(int l)
     {
@@ -80,12 +82,12 @@ public class GameController : MonoBehaviour
 	public void _Next()
 	{
 		loading.SetActive(true);
-		// LevelNo stays capped at 6, but UnlockLevels is written every time.
+		// LevelNo stays capped at 6; UnlockLevels only ever rises.
 		if(LevelNo<6)
 		{
 			PlayerPrefs.SetInt("LevelNo",LevelNo+1);
 		}
-		PlayerPrefs.SetInt("UnlockLevels",LevelNo+1);
+		PlayerPrefs.SetInt("UnlockLevels",Mathf.Max(PlayerPrefs.GetInt("UnlockLevels"),LevelNo+1));
 		SceneManager.LoadScene("GamePlay");
   	}
 	public void _BikeHealth()

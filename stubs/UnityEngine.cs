@@ -215,6 +215,7 @@ namespace UnityEngine
 	{
 		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 		public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 
 	public static class Time

@@ -57,7 +57,8 @@ public class GameTests
 		Do("wait 0.1; send GameController _Pause");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Active("Pause"));
-		Do("send GameController _Resume");
+		Do("wait 170; send GameController _Resume");
+		Assert.False(Active("Fail"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Active("Pause"));
 	}
@@ -99,13 +100,14 @@ public class GameTests
 	public void NextLevelStaysAt6AndUnlocksTheOneAfter(int level, int next)
 	{
 		Start(level);
+		PlayerPrefs.SetInt("UnlockLevels", 5);
 		Do("wait 0.1; send GameController _Next; wait 0.1");
 		Assert.Equal(next, PlayerPrefs.GetInt("LevelNo"));
-		Assert.Equal(level + 1, PlayerPrefs.GetInt("UnlockLevels"));
+		Assert.Equal(Math.Max(5, level + 1), PlayerPrefs.GetInt("UnlockLevels"));
 		Assert.True(Active("Instruction" + next));
 	}
 
-	[Theory, InlineData("send GameController _BikeHealth", 34, "Health Down"), InlineData("wait 1", 167, "Time Up")]
+	[Theory, InlineData("send GameController _BikeHealth", 34, "Health Down"), InlineData("wait 1", 170, "Time Up")]
 	public void HealthAndTimeBarsFailTheLevelOnlyWhenTheClampReaches0(string command, int times, string reason)
 	{
 		Start(1);
@@ -274,7 +276,7 @@ public class GameTests
 		Assert.True(ads.isAdAvailable);
 		Assert.Equal(1, Count("ID:" + Z.ZSettings.Instance.GetAdmobRewadedAdId()));
 		ads.Load();
-		Do("send Ads show; wait 0.1");
+		Do("send Ads show; send Ads show; wait 0.1");
 		Assert.Equal(1, Count("Ad shown: rewarded video"));
 		Assert.Equal(2, Count("ID:"));
 		Z.ZSettings.Instance.AdmobRewardedAdId = "";
