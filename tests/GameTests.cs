@@ -276,15 +276,13 @@ public class GameTests
 		Assert.True(ads.isAdAvailable);
 		Assert.Equal(1, Count("ID:" + Z.ZSettings.Instance.GetAdmobRewadedAdId()));
 		ads.Load();
+		Z.ZSettings.Instance.AdmobRewardedAdId = "";
 		Do("send Ads show; send Ads show; wait 0.1");
 		Assert.Equal(1, Count("Ad shown: rewarded video"));
-		Assert.Equal(2, Count("ID:"));
-		Z.ZSettings.Instance.AdmobRewardedAdId = "";
-		ads.isAdAvailable = false;
-		ads.Load();
-		Do("wait 0.1");
 		Assert.Contains("HandleAdFailedToLoad", output.ToString());
 		Assert.False(ads.isAdAvailable);
+		ads.Load();
+		Assert.Equal(3, Count("ID:"));
 	}
 
 	[Fact]
