@@ -12,7 +12,7 @@ public class Fire : MonoBehaviour {
 	void Update () 
 	{
 		// One bullet is spawned every frame, and each lives five seconds.
-		GameObject fire = MyInstantiate(bullet,transform.position,transform.rotation,transform);
+		MyInstantiate(bullet,transform.position,transform.rotation,transform);
 		
 	}
 	GameObject MyInstantiate(Object _bullet,Vector3 position, Quaternion rotation, Transform parent)

@@ -21,7 +21,7 @@ namespace Z
             set
             {
                 // Out-of-range input is clamped, not rejected: 1.5 stores 1 and -0.2 stores 0.
-                _SoundVolume = Mathf.Clamp(value, 0.0f, 1.0f); ;
+                _SoundVolume = Mathf.Clamp(value, 0.0f, 1.0f);
                 // Needs Init to have run, since the source is null before that.
                 _foregroundSource.volume = _SoundVolume;
             }
@@ -32,7 +32,7 @@ namespace Z
             get { return _MusicVolume; }
             set
             {
-                _MusicVolume = Mathf.Clamp(value, 0.0f, 1.0f); ;
+                _MusicVolume = Mathf.Clamp(value, 0.0f, 1.0f);
                 _backgroundSource.volume = _MusicVolume;
             }
         }
