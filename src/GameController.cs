@@ -12,13 +12,13 @@ public class GameController : MonoBehaviour
 	public GameObject loading;
 	public int LevelNo;
 	Transform target;
-	float timeleft;
+	float timeDrain;
 	void Start()
 	{
 		Time.timeScale=1;
 		// The time bar drains by this much every frame of play. From full, that is 10,000 frames, about
 		// 167 seconds at 60 fps.
-		timeleft=0.0001f;
+		timeDrain=0.0001f;
 		// LevelNo is 1-based and must be at least 1. Canvas child 17 holds one instruction panel
 		// per level.
 		LevelNo = PlayerPrefs.GetInt("LevelNo");
@@ -105,7 +105,7 @@ public class GameController : MonoBehaviour
 	}
 	public void TimeUp()
 	{
-		_canvas.transform.GetChild(14).transform.GetChild(1).GetComponent<Image>().fillAmount-=timeleft;
+		_canvas.transform.GetChild(14).transform.GetChild(1).GetComponent<Image>().fillAmount-=timeDrain;
 		if(_canvas.transform.GetChild(14).transform.GetChild(1).GetComponent<Image>().fillAmount==0)
 		{
 			print("ok");
