@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, the host: only the members the scripts call, behaving as Unity does
-// where a job rests on it. Engine (stand-in only) holds the scene, runs frames and builds scenes.
+// where a script's result rests on it. Engine (stand-in only) holds the scene, runs frames, builds scenes.
 using System;
 using System.Collections;
 using System.Collections.Generic;

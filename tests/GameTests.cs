@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job, through the example's scene and commands, then the rules the jobs rest on.
+// One test for each thing the scripts do, through the example's scene and commands, then their rules.
 // The engine's state is static: the tests stay in this one class, which xunit runs in sequence.
 public class GameTests
 {
